@@ -1,9 +1,9 @@
 using System.Data;
-using System.Linq;
 using System.ServiceModel;
 using PELTANIX.VUE.DeploymentManager.Entities;
 using PELTANIX.VUE.DeploymentManager.Service.Contracts;
 using Xunit;
+using static PELTANIX.VUE.DeploymentManager.Tests.ServiceFixture;
 
 namespace PELTANIX.VUE.DeploymentManager.Tests
 {
@@ -20,11 +20,6 @@ namespace PELTANIX.VUE.DeploymentManager.Tests
         {
             this.fixture = fixture;
             manager = fixture.Manager;
-        }
-
-        private static string[] Column(DataTable table, string column)
-        {
-            return table.Rows.Cast<DataRow>().Select(row => row[column].ToString()).ToArray();
         }
 
         [Fact]

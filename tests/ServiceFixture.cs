@@ -1,7 +1,9 @@
 using System;
 using System.Configuration;
+using System.Data;
 using System.Data.Common;
 using System.IO;
+using System.Linq;
 using System.ServiceModel;
 using System.Transactions;
 using PELTANIX.VUE.DeploymentManager.Service;
@@ -54,6 +56,14 @@ namespace PELTANIX.VUE.DeploymentManager.Tests
                 }
                 command.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>
+        /// The values of a column, as strings
+        /// </summary>
+        public static string[] Column(DataTable table, string column)
+        {
+            return table.Rows.Cast<DataRow>().Select(row => row[column].ToString()).ToArray();
         }
 
         public void Dispose()

@@ -274,7 +274,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataTable GetWindowsProjectDetails(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            return FillTable("Project", "SELECT p.ProjectId, p.ProjectName, d.AppPoolName, d.DeploymentPath FROM ServerDeploymentSetting d JOIN Project p ON p.ProjectId = d.ProjectId WHERE d.ServerId = @p0 AND d.EnvironmentId = @p1", windowsProjectInfo.ServerId, windowsProjectInfo.EnvironmentId);
         }
 
         /// <summary>
@@ -282,7 +282,9 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataSet GetWindowsProjectReleaseDetails(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            DataTable dtReleases = FillTable("Release", "SELECT * FROM Release WHERE ProjectId = @p0", windowsProjectInfo.ProjectId);
+            DataTable dtReleaseLog = FillTable("ReleaseLog", "SELECT l.* FROM ReleaseLog l JOIN Release r ON r.ReleaseId = l.ReleaseId WHERE r.ProjectId = @p0 AND l.ServerId = @p1", windowsProjectInfo.ProjectId, windowsProjectInfo.ServerId);
+            return new DataSet { Tables = { dtReleases, dtReleaseLog } };
         }
 
         /// <summary>
@@ -290,7 +292,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataSet GetWindowsSupportRules(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            return new DataSet { Tables = { FillTable("SupportRule", "SELECT * FROM SupportRule WHERE ProjectId = @p0", windowsProjectInfo.ProjectId) } };
         }
 
         /// <summary>
@@ -298,7 +300,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataTable GetWindowsProjectReleaseAndDeploySettings(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            return FillTable("Release", "SELECT r.*, d.SettingId, d.AppPoolName, d.DeploymentPath FROM Release r JOIN ServerDeploymentSetting d ON d.ProjectId = r.ProjectId WHERE r.ReleaseId = @p0 AND d.ServerId = @p1 AND d.EnvironmentId = @p2", windowsProjectInfo.ReleaseId, windowsProjectInfo.ServerId, windowsProjectInfo.EnvironmentId);
         }
 
         /// <summary>
@@ -306,7 +308,9 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataSet GetWindowsDeploymentSystemSettings(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            DataTable dtProject = FillTable("Project", "SELECT * FROM Project WHERE ProjectId = @p0", windowsProjectInfo.ProjectId);
+            DataTable dtSettings = FillTable("ServerDeploymentSetting", "SELECT * FROM ServerDeploymentSetting WHERE ProjectId = @p0", windowsProjectInfo.ProjectId);
+            return new DataSet { Tables = { dtProject, dtSettings, GetWindowsSupportRulesSystemSettings(windowsProjectInfo) } };
         }
 
         /// <summary>
@@ -314,7 +318,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataTable GetWindowsProjectReleaseToDeployDetails(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            return FillTable("Release", "SELECT * FROM Release r WHERE ProjectId = @p0 AND NOT EXISTS (SELECT 1 FROM ReleaseLog l WHERE l.ReleaseId = r.ReleaseId AND l.ServerId = @p1 AND l.Status = @p2) ORDER BY ReleaseId", windowsProjectInfo.ProjectId, windowsProjectInfo.ServerId, "Success");
         }
 
         /// <summary>
@@ -322,7 +326,8 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public WindowsProjectInfo InsertReleaseAppliedStatusintoLogtable(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            ExecuteScalar("INSERT INTO ReleaseLog (ReleaseId, ServerId, Status, AppliedOn) VALUES (@p0, @p1, @p2, @p3)", windowsProjectInfo.ReleaseId, windowsProjectInfo.ServerId, windowsProjectInfo.Status, DateTime.Now.ToString("s"));
+            return windowsProjectInfo;
         }
 
         /// <summary>
@@ -330,7 +335,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataTable GetWindowsSupportRulesSystemSettings(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            return FillTable("SystemSetting", "SELECT * FROM SystemSetting WHERE ProjectId = @p0", windowsProjectInfo.ProjectId);
         }
 
         /// <summary>
@@ -338,7 +343,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataTable GetWindowsPrechecks(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            return FillTable("ProjectEnvironment", "SELECT Prechecks FROM ProjectEnvironment WHERE ProjectId = @p0 AND EnvironmentId = @p1", windowsProjectInfo.ProjectId, windowsProjectInfo.EnvironmentId);
         }
 
         /// <summary>
@@ -346,7 +351,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataTable GetWindowsRefreshLibraries(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            return FillTable("RefreshLibrary", "SELECT LibraryName FROM RefreshLibrary WHERE ProjectId = @p0 AND EnvironmentId = @p1", windowsProjectInfo.ProjectId, windowsProjectInfo.EnvironmentId);
         }
 
         /// <summary>
@@ -362,7 +367,17 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public WindowsProjectInfo DbSystemTableInsertUpdate(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            object serverId = ExecuteScalar("SELECT ServerId FROM Server WHERE ServerName = @p0 AND EnvironmentId = @p1", windowsProjectInfo.ServerName, windowsProjectInfo.EnvironmentId);
+            if (serverId == null)
+            {
+                serverId = ExecuteScalar("INSERT INTO Server (ServerName, EnvironmentId, DefaultFlag) VALUES (@p0, @p1, @p2); SELECT last_insert_rowid()", windowsProjectInfo.ServerName, windowsProjectInfo.EnvironmentId, windowsProjectInfo.DefaultFlag);
+            }
+            else
+            {
+                ExecuteScalar("UPDATE Server SET DefaultFlag = @p0 WHERE ServerId = @p1", windowsProjectInfo.DefaultFlag, serverId);
+            }
+            windowsProjectInfo.ServerId = Convert.ToInt32(serverId);
+            return windowsProjectInfo;
         }
 
         /// <summary>
@@ -410,7 +425,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataTable GetRefreshLibEnvDetails(WindowsProjectInfo windowsProjectInfo)
         {
-            throw new NotImplementedException();
+            return FillTable("RefreshLibrary", "SELECT l.*, e.EnvironmentName FROM RefreshLibrary l LEFT JOIN Environment e ON e.EnvironmentId = l.EnvironmentId WHERE l.ProjectId = @p0", windowsProjectInfo.ProjectId);
         }
 
         /// <summary>
