@@ -3,7 +3,9 @@ using System.Configuration;
 using System.Data;
 using System.Data.Common;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using PELTANIX.VUE.DeploymentManager.Entities;
 
 namespace PELTANIX.VUE.DeploymentManager.Business
@@ -359,7 +361,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public int LogMailMessageInfoDetails(string emailMessageAsString, string bodyData)
         {
-            throw new NotImplementedException();
+            return Convert.ToInt32(ExecuteScalar("INSERT INTO MailLog (EmailMessage, BodyData, LoggedOn) VALUES (@p0, @p1, @p2); SELECT last_insert_rowid()", emailMessageAsString, bodyData, DateTime.Now.ToString("s")));
         }
 
         /// <summary>
@@ -385,23 +387,34 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataSet GetEntityData()
         {
-            throw new NotImplementedException();
+            return new DataSet { Tables = { FillTable("EntityClass", "SELECT * FROM EntityClass"), FillTable("CustomAssembly", "SELECT * FROM CustomAssembly") } };
         }
 
         /// <summary>
         /// Returns the tables of the database as XML
         /// </summary>
-        public System.Xml.Linq.XElement GetSystemDataSource()
+        public XElement GetSystemDataSource()
         {
-            throw new NotImplementedException();
+            DataTable dtTables = FillTable("sqlite_master", "SELECT name FROM sqlite_master WHERE type = @p0 ORDER BY name", "table");
+            return new XElement("SystemDataSource", dtTables.Rows.Cast<DataRow>().Select(row => new XElement("Table", new XAttribute("Name", row["name"]))));
         }
 
         /// <summary>
         /// Returns the rows of each table named in the XML that the database has
         /// </summary>
-        public DataSet GetSystemData(System.Xml.Linq.XElement xeSystemSource)
+        public DataSet GetSystemData(XElement xeSystemSource)
         {
-            throw new NotImplementedException();
+            XElement xeTables = GetSystemDataSource();
+            DataSet dsSystemData = new DataSet();
+            foreach (XElement xeTable in xeSystemSource.Elements("Table"))
+            {
+                string tableName = (string)xeTable.Attribute("Name");
+                if (xeTables.Elements("Table").Any(xeKnown => (string)xeKnown.Attribute("Name") == tableName))
+                {
+                    dsSystemData.Tables.Add(FillTable(tableName, "SELECT * FROM \"" + tableName + "\""));
+                }
+            }
+            return dsSystemData;
         }
 
         /// <summary>
@@ -409,7 +422,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public void SaveAssembly(string intAssemblyId, byte[] bytesCustomEntity, string strCsCode)
         {
-            throw new NotImplementedException();
+            ExecuteScalar("INSERT OR REPLACE INTO CustomAssembly (AssemblyId, AssemblyBytes, CsCode) VALUES (@p0, @p1, @p2)", intAssemblyId, bytesCustomEntity, strCsCode);
         }
 
         /// <summary>
@@ -417,7 +430,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public void SaveEntityClass(string strXml)
         {
-            throw new NotImplementedException();
+            ExecuteScalar("INSERT INTO EntityClass (EntityXml, SavedOn) VALUES (@p0, @p1)", strXml, DateTime.Now.ToString("s"));
         }
 
         /// <summary>
@@ -433,7 +446,13 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public string UpdateEndpointAddressDetails(string endpointDetails)
         {
-            throw new NotImplementedException();
+            int count = 0;
+            foreach (XElement xeEndpoint in XElement.Parse(endpointDetails).Elements("Endpoint"))
+            {
+                ExecuteScalar("INSERT OR REPLACE INTO EndpointAddress (EndpointName, Address) VALUES (@p0, @p1)", (string)xeEndpoint.Attribute("Name"), (string)xeEndpoint.Attribute("Address"));
+                count++;
+            }
+            return count + " endpoint address(es) updated";
         }
 
         /// <summary>
@@ -441,7 +460,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataTable GetPSspecificChangesFromBaseline(string IMPLName)
         {
-            throw new NotImplementedException();
+            return FillTable("BaselineScriptLog", "SELECT * FROM BaselineScriptLog WHERE ImplName = @p0", IMPLName);
         }
 
         /// <summary>
@@ -449,7 +468,7 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         /// </summary>
         public DataTable GetBaselineScriptLogDetails(string baselineVersionName)
         {
-            throw new NotImplementedException();
+            return FillTable("BaselineScriptLog", "SELECT * FROM BaselineScriptLog WHERE BaselineVersionName = @p0", baselineVersionName);
         }
 
         #endregion WindowsProject
