@@ -530,9 +530,10 @@ namespace PELTANIX.VUE.DeploymentManager.Business
         private DataTable FillTable(string tableName, string sql, params object[] values)
         {
             using (DbConnection connection = OpenConnection())
+            using (DbCommand command = CreateCommand(connection, sql, values))
             using (DbDataAdapter adapter = factory.CreateDataAdapter())
             {
-                adapter.SelectCommand = CreateCommand(connection, sql, values);
+                adapter.SelectCommand = command;
                 DataTable table = new DataTable(tableName);
                 adapter.Fill(table);
                 return table;
