@@ -83,7 +83,6 @@ namespace PELTANIX.VUE.DeploymentManager.Service
             try
             {
                 remoteFileInfo.FileName = request.FileName;
-                System.IO.FileInfo fileInfo = new System.IO.FileInfo(request.FileName);
                 System.IO.FileStream fileStream = new System.IO.FileStream(request.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 remoteFileInfo.ExceptionMessage = string.Empty;
                 remoteFileInfo.FileByteStream = fileStream;
